@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class AddAllWeapons : MonoBehaviour
+{
+	void Start ()
+	{
+		// Grants every firearm with 100000 rounds each; assumes a CharInventory exists in the
+		// scene.
+		CharInventory ch = FindObjectOfType<CharInventory>();
+		ch.AddWeapon(Weapon.WeaponID.automatic);
+		ch.AddWeapon(Weapon.WeaponID.pistol);
+		ch.AddWeapon(Weapon.WeaponID.shotgun);
+		ch.AddWeapon(Weapon.WeaponID.rocketgun);
+		ch.AddBullets(Weapon.WeaponID.automatic, 100000);
+		ch.AddBullets(Weapon.WeaponID.pistol, 100000);
+		ch.AddBullets(Weapon.WeaponID.shotgun, 100000);
+		ch.AddBullets(Weapon.WeaponID.rocketgun, 100000);
+	}
+	
+
+	void Update ()
+	{
+		
+	}
+}

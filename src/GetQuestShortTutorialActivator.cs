@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class GetQuestShortTutorialActivator : ShortTutorialActivator
+{
+    [SerializeField]
+    int fromQuest = 1;
+
+    protected override void Awake()
+    {
+        FEC = FindObjectOfType<FirstExpirienceController>();
+        ready = true;
+    }
+
+    protected override bool Condition()
+    {
+        bool cond = false;
+
+        var questButton = GTAUIManager.Instance.UIElementToButton(UIElement.questButton);
+
+        // Needs the quest button visible and the current quest ID at least fromQuest; questButton
+        // is not null-checked.
+        cond = questButton.gameObject.activeInHierarchy && GTAQuestSystem.inst.CurrentQuestID >= fromQuest;
+
+        return cond;
+    }
+}

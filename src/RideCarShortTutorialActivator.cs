@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RideCarShortTutorialActivator : ShortTutorialActivator
+{
+    protected override void Awake()
+    {
+        FEC = FindObjectOfType<FirstExpirienceController>();
+        ready = true;
+    }
+
+    protected override bool Condition()
+    {
+        // Fires as soon as the car UI panel is shown.
+        bool cond = GTAUIManager.Instance.UIType == UIPanelState.inCar;
+        return cond;
+    }
+}
