@@ -4,9 +4,9 @@ public class AddAllWeapons : MonoBehaviour
 {
 	void Start ()
 	{
-		// Grants every firearm with 100000 rounds each; assumes a CharInventory exists in the
+		// Grants every firearm with 100000 rounds each; assumes an Inventory exists in the
 		// scene.
-		CharInventory ch = FindObjectOfType<CharInventory>();
+		Inventory ch = FindObjectOfType<Inventory>();
 		ch.AddWeapon(Weapon.WeaponID.automatic);
 		ch.AddWeapon(Weapon.WeaponID.pistol);
 		ch.AddWeapon(Weapon.WeaponID.shotgun);

@@ -1,0 +1,9 @@
+public enum ShortTutorialType
+{
+    enterCar,
+    rideCar,
+    fight,
+    getQuest,
+    shoot,
+    takeGun
+}

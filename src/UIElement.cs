@@ -1,0 +1,7 @@
+public enum UIElement
+{
+    carEnterButton,
+    hitButton,
+    questButton,
+    takeGun
+}

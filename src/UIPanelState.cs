@@ -1,0 +1,6 @@
+public enum UIPanelState
+{
+    Idle,
+    fight,
+    inCar
+}
