@@ -20,13 +20,13 @@ public class Fade : MonoBehaviour
 
     void Update()
     {
-        // Waits initialDelay seconds, then lowers alpha at fadeDuration per second, so a larger
-        // value fades faster; below 0.05 the object is destroyed.
+        // Waits initialDelay seconds, then lowers alpha so that a fade from full alpha takes
+        // fadeDuration seconds; below 0.05 the object is destroyed.
         if (initialDelay > 0)
             initialDelay -= Time.deltaTime;
         else if (defaultColor.a > 0.05f)
         {
-            defaultColor.a = Mathf.MoveTowards(defaultColor.a, 0, Time.deltaTime * fadeDuration);
+            defaultColor.a = Mathf.MoveTowards(defaultColor.a, 0, Time.deltaTime / fadeDuration);
             image.color = defaultColor;
         }
         else Destroy(gameObject);

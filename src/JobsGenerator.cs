@@ -125,7 +125,7 @@ public class JobsGenerator : MonoBehaviour
     {
       this.messageDestrEnems.GetComponent<Text>().text = "Destroy Enemie";
       // prefs needs at least two entries: index 0 destroys enemies, index 1 is the car.
-      this.curJob = (Transform)Instantiate(prefs[indjob], points[Random.Range(0,points.Length-1)], new Quaternion(0,0,0,0) );
+      this.curJob = (Transform)Instantiate(prefs[indjob], points[Random.Range(0,points.Length)], new Quaternion(0,0,0,0) );
     }
     if( indjob == 1 )
     {
@@ -134,7 +134,7 @@ public class JobsGenerator : MonoBehaviour
       // Needs at least one CarWayPoint in the scene with a non-empty list_otm.
       CarWayPoint[] ways = GameObject.FindObjectsOfType<CarWayPoint>();
 
-      CarWayPoint tempWay = ways[Random.Range(0,ways.Length-1)];
+      CarWayPoint tempWay = ways[Random.Range(0,ways.Length)];
 
       this.curJob = (Transform)Instantiate(prefs[indjob], tempWay.transform.position, new Quaternion(0,0,0,0) );
 
@@ -165,7 +165,7 @@ public class JobsGenerator : MonoBehaviour
     if (rating < 0)
     {
       // The cast truncates toward zero: -5 becomes -2, and -1 becomes 0.
-      rating = (int)(rating / 2f);
+      SetRating( (int)(rating / 2f) );
     }
 	MediatorUnityAnalytics.ShowRewardedVideo ();
     this.messageRatingProblem.gameObject.SetActive(false);

@@ -106,9 +106,8 @@ public class MagicAttack : RangedWeapon
 		{
 			Vector3 right = _animator.GetBoneTransform(rightHand).position;
 			Vector3 left = _animator.GetBoneTransform(leftHand).position;
-			// This ray points from left to right and starts at the right hand, so the point sits
-			// half the hand distance beyond the right hand, not between the hands.
-			Ray ray = new Ray(right, right - left);
+			// Midpoint between the hands, as Update holds it.
+			Ray ray = new Ray(right, left - right);
 			Vector3 middlePoint = ray.GetPoint(Vector3.Distance(right, left) /2 );
 			magicBall = CreateMagicBall(middlePoint);
 		}
@@ -146,10 +145,9 @@ public class MagicAttack : RangedWeapon
 			{
 				Vector3 right = _animator.GetBoneTransform(rightHand).position;
 				Vector3 left = _animator.GetBoneTransform(leftHand).position;
-				Ray ray = new Ray(right, right - left);
-				// The point lies a full hand distance beyond the right hand, on the left-to-right
-				// line.
-				Vector3 middlePoint = ray.GetPoint(Vector3.Distance(right, left));
+				Ray ray = new Ray(right, left - right);
+				// Aims from the midpoint between the hands, where the ball is held.
+				Vector3 middlePoint = ray.GetPoint(Vector3.Distance(right, left) /2 );
 				Vector3 directionToTarget = (GetTargetPosition(targetCharacterCharLife.transform) - middlePoint).normalized;
 				magicBall.Throw(SetVectorX(transform.root, directionToTarget), _speedMagicBall, transform.root, _magicBallLifeTime);
 			}

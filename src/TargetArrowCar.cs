@@ -8,9 +8,10 @@ public class TargetArrowCar : MonoBehaviour
 	void Start () {
     JoinArrow.TargetArrowCar( gameObject, type, isBigCar );
 
-    // Removes only this component. The car and its arrow stay, and the arrow keeps following the
-    // car.
-    Destroy(this);
+    // Removes only this component, unless it waits for a quest to complete. The car and its arrow
+    // stay, and the arrow keeps following the car.
+    if( !destroyIsQuestComplete )
+      Destroy(this);
 	}
 
   void OnEnable()

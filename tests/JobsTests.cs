@@ -1,0 +1,123 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class JobsTests : SceneTest
+{
+    static JobsGenerator Jobs()
+    {
+        GameObject gameObject = new GameObject("Jobs");
+        gameObject.SetActive(false);
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject point = new GameObject("Spawn");
+            point.transform.SetParent(gameObject.transform);
+            point.transform.position = new Vector3(10 * i, 0, 0);
+        }
+        CarWayPoint from = new GameObject("Way", typeof(CarWayPoint)).GetComponent<CarWayPoint>();
+        CarWayPoint to = new GameObject("Way", typeof(CarWayPoint)).GetComponent<CarWayPoint>();
+        to.transform.position = new Vector3(0, 0, 10);
+        from.list_otm.Add(to);
+        to.list_otm.Add(from);
+        JobsGenerator jobs = gameObject.AddComponent<JobsGenerator>();
+        jobs.messageDestrEnems = new GameObject("Message", typeof(Text)).transform;
+        jobs.messageRatingProblem = new GameObject("RatingProblem").transform;
+        jobs.progress = new GameObject("Progress", typeof(Image)).GetComponent<Image>();
+        jobs.ratingText = new GameObject("Rating", typeof(Text)).GetComponent<Text>();
+        jobs.imageRat = new GameObject("RatingImage", typeof(Image)).GetComponent<Image>();
+        jobs.goodRat = new Sprite();
+        jobs.badRat = new Sprite();
+        jobs.prefs = new[] { Host.Asset("Enemies", typeof(CharLife)).transform, Host.Asset("Car", typeof(Rigidbody)).transform };
+        gameObject.SetActive(true);
+        return jobs;
+    }
+
+    [Fact]
+    public void SideJobsSpawnAndCompletingOneRaisesTheRating()
+    {
+        JobsGenerator jobs = Jobs();
+        Random.InitState(1);
+        bool lastPointUsed = false, carLaunched = false;
+        for (int i = 1; i <= 20; i++)
+        {
+            Host.Step(2, 51);
+            Rigidbody car = Object.FindObjectOfType<Rigidbody>();
+            CharLife enemies = Object.FindObjectOfType<CharLife>();
+            string message = jobs.messageDestrEnems.GetComponent<Text>().text;
+            if (car)
+            {
+                Assert.Equal("Stop The Car!", message);
+                Near(new Vector3(0, 0, car.transform.position.z == 0 ? 10 : -10), car.velocity);
+                carLaunched = true;
+                Object.Destroy(car.gameObject);
+            }
+            else
+            {
+                Assert.Equal("Destroy Enemie", message);
+                lastPointUsed |= enemies.transform.position.x == 10;
+                Object.Destroy(enemies.gameObject);
+            }
+            Assert.True(jobs.messageDestrEnems.gameObject.activeSelf);
+            jobs.Complete();
+            Assert.Equal(i.ToString(), jobs.ratingText.text);
+        }
+        Assert.True(lastPointUsed && carLaunched);
+        Assert.Equal(20, PlayerPrefs.GetInt("SuperManRating"));
+    }
+
+    [Fact]
+    public void JobThatRunsOutOfTimeIsRemovedAndTheRatingShowsBadBelowZero()
+    {
+        JobsGenerator jobs = Jobs();
+        Host.Step();
+        Assert.Equal("0", jobs.ratingText.text);
+        Assert.Same(jobs.goodRat, jobs.imageRat.sprite);
+        Assert.Equal(new Color(0, 1, 0, 1), jobs.ratingText.color);
+        Host.Step(1, 50);
+        Assert.Equal(0.75f, jobs.progress.fillAmount, 3);
+        Host.Step(1, 151);
+        Assert.Null(Object.FindObjectOfType<Rigidbody>());
+        Assert.Null(Object.FindObjectOfType<CharLife>());
+        Assert.False(jobs.messageDestrEnems.gameObject.activeSelf);
+        Assert.Equal("-1", jobs.ratingText.text);
+        Assert.Same(jobs.badRat, jobs.imageRat.sprite);
+        Assert.Equal(new Color(1, 0, 0, 1), jobs.ratingText.color);
+        Assert.Equal(-1, PlayerPrefs.GetInt("SuperManRating"));
+    }
+
+    [Fact]
+    public void PromoLookHalvesANegativeRatingClosesTheMessageAndRunsTime()
+    {
+        PlayerPrefs.SetInt("SuperManRating", -5);
+        new GameObject("Ads", typeof(AdsManager));
+        JobsGenerator jobs = Jobs();
+        Time.timeScale = 0;
+        jobs.PromoLook();
+        Assert.Equal("-2", jobs.ratingText.text);
+        Assert.Equal(-2, PlayerPrefs.GetInt("SuperManRating"));
+        Assert.False(jobs.messageRatingProblem.gameObject.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void PromoLookLeavesAPositiveRatingAlone()
+    {
+        PlayerPrefs.SetInt("SuperManRating", 5);
+        new GameObject("Ads", typeof(AdsManager));
+        JobsGenerator jobs = Jobs();
+        jobs.PromoLook();
+        Assert.Equal("5", jobs.ratingText.text);
+    }
+
+    [Fact]
+    public void ClearPlayerPrefsWipesTheSaveAndLoadsSceneZero()
+    {
+        bool loaded = false;
+        Host.Scene(0, () => loaded = true);
+        PlayerPrefs.SetInt("111hasNextPerson", 1);
+        Jobs().ClearPlayerPrefs();
+        Assert.False(PlayerPrefs.HasKey("111hasNextPerson"));
+        Assert.True(loaded);
+        Assert.Null(Object.FindObjectOfType<JobsGenerator>());
+    }
+}
