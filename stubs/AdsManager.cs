@@ -7,13 +7,7 @@ public class AdsManager : MonoBehaviour
 
     public delegate void RewardedVideoDelegate();
 
-    void Awake()
-    {
-        Instance = this;
-    }
+    void Awake() => Instance = this;
 
-    public void ShowRewardedVideo(RewardedVideoDelegate callback)
-    {
-        callback();
-    }
+    public void ShowRewardedVideo(RewardedVideoDelegate callback) => callback();
 }

@@ -21,15 +21,11 @@ public static class Host
     static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
     static HashSet<(SphereCollider, SphereCollider)> touching = new HashSet<(SphereCollider, SphereCollider)>();
 
-    /// <summary>
-    /// What the last camera frame was drawn into: the image effects' chain ends here.
-    /// </summary>
+    // What the last camera frame was drawn into: the image effects' chain ends here.
     public static RenderTexture Frame { get; private set; }
 
-    /// <summary>
-    /// A prefab or asset: not in the scene, never woken, updated or found. Its children are parented
-    /// before they get components.
-    /// </summary>
+    // A prefab or asset: out of the scene, never woken, updated or found. Children get their
+    // components once parented to it.
     public static GameObject Asset(string name, params Type[] components)
     {
         GameObject asset = new GameObject(name, components.Where(t => t == typeof(RectTransform)).ToArray());
@@ -39,14 +35,12 @@ public static class Host
         return asset;
     }
 
-    public static void Register(string name, Object asset)
-    {
-        Resources.assets[name] = asset;
-    }
+    public static void Register(string name, Object asset) => Resources.assets[name] = asset;
 
-    /// <summary>
-    /// Sets a field by name, private ones too, as a scene file does.
-    /// </summary>
+    // Adds T with its serialized fields (name, value pairs) set before it wakes, as a scene file does.
+    public static T Add<T>(GameObject gameObject, params object[] fields) where T : Component => (T)gameObject.AddComponent(typeof(T), fields);
+
+    // Sets a field by name, private ones too, as a scene file does.
     public static void Set(object target, string field, object value)
     {
         for (Type type = target.GetType(); type != null; type = type.BaseType)
@@ -61,27 +55,13 @@ public static class Host
         throw new MissingFieldException(target.GetType().Name, field);
     }
 
-    /// <summary>
-    /// Calls the [ContextMenu] method of that name, as the inspector does.
-    /// </summary>
-    public static void Menu(Object target, string menuItem)
-    {
-        target.GetType().GetMethods(Members & ~BindingFlags.DeclaredOnly)
-            .First(m => m.GetCustomAttributes<ContextMenu>().Any(c => c.menuItem == menuItem))
-            .Invoke(target, null);
-    }
+    // Calls the [ContextMenu] method of that name, as the inspector does.
+    public static void Menu(Object target, string menuItem) => target.GetType().GetMethods(Members & ~BindingFlags.DeclaredOnly)
+        .First(m => m.GetCustomAttributes<ContextMenu>().Any(c => c.menuItem == menuItem)).Invoke(target, null);
 
-    public static void AddStateBehaviour(Animator animator, string state, StateMachineBehaviour behaviour)
-    {
-        if (!animator.behaviours.ContainsKey(state))
-            animator.behaviours[state] = new List<StateMachineBehaviour>();
-        animator.behaviours[state].Add(behaviour);
-    }
+    public static void AddStateBehaviour(Animator animator, string state, StateMachineBehaviour behaviour) => animator.behaviours.Add((state, behaviour));
 
-    public static void Scene(int index, Action build)
-    {
-        scenes[index] = build;
-    }
+    public static void Scene(int index, Action build) => scenes[index] = build;
 
     internal static void Load(int index)
     {
@@ -89,9 +69,7 @@ public static class Host
         scenes[index]();
     }
 
-    /// <summary>
-    /// Ends every object, assets too, and clears time, PlayerPrefs and the registered resources.
-    /// </summary>
+    // Ends every object, assets too, and clears time, PlayerPrefs and the registered resources.
     public static void Reset()
     {
         End(true);
@@ -112,10 +90,8 @@ public static class Host
         Flush(true);
     }
 
-    /// <summary>
-    /// Steps frames: Start, FixedUpdate, triggers, Update, due Invokes, coroutines, image effects,
-    /// then the frame's Destroys.
-    /// </summary>
+    // Steps frames: Start, FixedUpdate, triggers, Update, due Invokes, coroutines, image effects,
+    // then the frame's Destroys.
     public static void Step(int frames = 1, float frameTime = 0.02f)
     {
         for (int frame = 0; frame < frames; frame++)
@@ -149,20 +125,11 @@ public static class Host
         }
     }
 
-    internal static IEnumerable<GameObject> Scene()
-    {
-        return objects.Where(g => g.inScene && g.activeInHierarchy).ToArray();
-    }
+    internal static IEnumerable<GameObject> Scene() => objects.Where(g => g.inScene && g.activeInHierarchy).ToArray();
 
-    static MonoBehaviour[] Live()
-    {
-        return Scene().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.awoken).ToArray();
-    }
+    static MonoBehaviour[] Live() => Scene().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.awoken).ToArray();
 
-    static bool Alive(MonoBehaviour behaviour)
-    {
-        return behaviour && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
-    }
+    static bool Alive(MonoBehaviour behaviour) => behaviour && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 
     static void Broadcast(string method)
     {
@@ -192,9 +159,6 @@ public static class Host
             coroutines.Add((behaviour, routine));
     }
 
-    /// <summary>
-    /// Awake once, then OnEnable when enabled.
-    /// </summary>
     internal static void Wake(MonoBehaviour behaviour)
     {
         if (!behaviour.awoken)
@@ -220,10 +184,8 @@ public static class Host
                 Activate(child.gameObject, active);
     }
 
-    /// <summary>
-    /// Copies the whole hierarchy; fields pointing inside it point at the copies. Awake and OnEnable
-    /// run before it returns.
-    /// </summary>
+    // Copies the whole hierarchy, serialized fields pointing inside it pointed at the copies; Awake
+    // and OnEnable run before it returns.
     internal static T Copy<T>(T original, Transform parent, Vector3? position = null, Quaternion? rotation = null) where T : Object
     {
         GameObject source = original is GameObject g ? g : ((Component)(Object)original).gameObject;
@@ -239,7 +201,7 @@ public static class Host
         foreach (var pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
             for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(Members))
-                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsInitOnly && !field.IsNotSerialized)
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsInitOnly)
                         field.SetValue(pair.Value, CopyValue(field.GetValue(pair.Key), copies));
         if (copy.activeInHierarchy && copy.inScene)
             Activate(copy, true);
@@ -300,12 +262,9 @@ public static class Host
         HashSet<(SphereCollider, SphereCollider)> before = touching;
         touching = now;
         foreach (var pair in now.Where(p => !before.Contains(p)))
-        {
-            foreach (MonoBehaviour behaviour in pair.Item1.gameObject.components.OfType<MonoBehaviour>().ToArray())
-                Send(behaviour, "OnTriggerEnter", pair.Item2);
-            foreach (MonoBehaviour behaviour in pair.Item2.gameObject.components.OfType<MonoBehaviour>().ToArray())
-                Send(behaviour, "OnTriggerEnter", pair.Item1);
-        }
+            foreach (var (self, other) in new[] { pair, (pair.Item2, pair.Item1) })
+                foreach (MonoBehaviour behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToArray())
+                    Send(behaviour, "OnTriggerEnter", other);
     }
 
     static void Render()
@@ -324,26 +283,21 @@ public static class Host
         }
     }
 
-    /// <summary>
-    /// Carries out the due Destroys: OnDisable if enabled, then OnDestroy; a GameObject takes its
-    /// components and children with it.
-    /// </summary>
+    // Carries out the due Destroys, and those they call: OnDisable if enabled, then OnDestroy; a
+    // GameObject takes its components and children with it.
     static void Flush(bool all)
     {
-        var due = destroys.Where(d => all || d.time <= Time.time).ToArray();
-        while (due.Length > 0)
+        Func<(Object target, float time), bool> isDue = d => all || d.time <= Time.time;
+        while (destroys.Any(isDue))
         {
-            foreach (var entry in due)
-            {
-                destroys.Remove(entry);
-                if (entry.target is GameObject gameObject)
-                    Kill(gameObject);
-                else if (entry.target is Component component && !(component is Transform))
-                    Kill(component);
-                else
-                    entry.target.destroyed = true;
-            }
-            due = destroys.Where(d => all || d.time <= Time.time).ToArray();
+            var due = destroys.First(isDue);
+            destroys.Remove(due);
+            if (due.target is GameObject gameObject)
+                Kill(gameObject);
+            else if (due.target is Component component && !(component is Transform))
+                Kill(component);
+            else
+                due.target.destroyed = true;
         }
     }
 

@@ -3,8 +3,5 @@ using UnityEngine;
 
 public static class MediatorUnityAnalytics
 {
-    public static void ShowRewardedVideo()
-    {
-        Debug.Log("Analytics: rewarded video shown");
-    }
+    public static void ShowRewardedVideo() => Debug.Log("Analytics: rewarded video shown");
 }

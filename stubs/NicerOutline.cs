@@ -1,8 +1,7 @@
 // Stand-in for Unity UI Extensions' NicerOutline: only the outline colour that scripts animate.
-namespace UnityEngine.UI.Extensions
+namespace UnityEngine.UI.Extensions;
+
+public class NicerOutline : MonoBehaviour
 {
-    public class NicerOutline : MonoBehaviour
-    {
-        public Color effectColor = new Color(0, 0, 0, 1);
-    }
+    public Color effectColor = new Color(0, 0, 0, 1);
 }
