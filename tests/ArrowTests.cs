@@ -19,15 +19,44 @@ public class ArrowTests : SceneTest
     }
 
     [Fact]
+    public void NpcArrowBobsAndSwingsOverTheHipsHidesWhileTheNpcIsInactiveAndGoesWithIt()
+    {
+        RegisterArrows();
+        GameObject npc = Character("Npc", new Vector3(2, 0, 0));
+        Host.Add<TargetArrowNPC>(npc, "type", JoinArrow.ColorArrow.RED);
+        Host.Step(11);
+        ArrowAnimation arrow = Object.FindObjectOfType<ArrowAnimation>();
+        Assert.Equal("Arrow_npc_red(Clone)", arrow.gameObject.name);
+        Near(new Vector3(2, 2.8f, 0), arrow.transform.position);
+        Transform mesh = arrow.transform.GetChild(0);
+        Assert.Equal(-0.2f, mesh.localPosition.y, 3);
+        Assert.Equal(342, mesh.eulerAngles.y, 1);
+        Host.Step(35);
+        Assert.Equal(-0.1f, mesh.localPosition.y, 3);
+        Assert.Equal(351, mesh.eulerAngles.y, 1);
+
+        npc.SetActive(false);
+        Host.Step();
+        Assert.False(mesh.GetComponent<MeshRenderer>().enabled);
+        npc.SetActive(true);
+        Host.Step();
+        Assert.True(mesh.GetComponent<MeshRenderer>().enabled);
+        Object.Destroy(npc);
+        Host.Step();
+        Assert.True(arrow == null);
+    }
+
+    [Fact]
     public void CarArrowFollowsTheCarWhichGoesWhenAQuestCompletes()
     {
         RegisterArrows();
         new GameObject("Quests", typeof(GTAQuestSystem));
         GameObject car = new GameObject("Car");
         car.transform.position = new Vector3(5, 0, 0);
-        TargetArrowCar target = Add<TargetArrowCar>(car, "destroyIsQuestComplete", true, "isBigCar", false);
+        TargetArrowCar target = Host.Add<TargetArrowCar>(car, "type", JoinArrow.ColorArrow.GREEN, "destroyIsQuestComplete", true, "isBigCar", false);
         Host.Step();
         ArrowAnimation arrow = Object.FindObjectOfType<ArrowAnimation>();
+        Assert.Equal("Arrow_npc_green(Clone)", arrow.gameObject.name);
         car.transform.position = new Vector3(8, 0, 0);
         Host.Step();
         Near(new Vector3(8, 2, 0), arrow.transform.position);

@@ -7,7 +7,6 @@ public class JobsTests : SceneTest
     static JobsGenerator Jobs()
     {
         GameObject gameObject = new GameObject("Jobs");
-        gameObject.SetActive(false);
         for (int i = 0; i < 2; i++)
         {
             GameObject point = new GameObject("Spawn");
@@ -19,25 +18,19 @@ public class JobsTests : SceneTest
         to.transform.position = new Vector3(0, 0, 10);
         from.list_otm.Add(to);
         to.list_otm.Add(from);
-        JobsGenerator jobs = gameObject.AddComponent<JobsGenerator>();
-        jobs.messageDestrEnems = new GameObject("Message", typeof(Text)).transform;
-        jobs.messageRatingProblem = new GameObject("RatingProblem").transform;
-        jobs.progress = new GameObject("Progress", typeof(Image)).GetComponent<Image>();
-        jobs.ratingText = new GameObject("Rating", typeof(Text)).GetComponent<Text>();
-        jobs.imageRat = new GameObject("RatingImage", typeof(Image)).GetComponent<Image>();
-        jobs.goodRat = new Sprite();
-        jobs.badRat = new Sprite();
-        jobs.prefs = new[] { Host.Asset("Enemies", typeof(CharLife)).transform, Host.Asset("Car", typeof(Rigidbody)).transform };
-        gameObject.SetActive(true);
-        return jobs;
+        return Host.Add<JobsGenerator>(gameObject, "messageDestrEnems", UI<Text>().transform, "messageRatingProblem", UI<Image>().transform,
+            "progress", UI<Image>(), "ratingText", UI<Text>(), "imageRat", UI<Image>(), "goodRat", new Sprite(), "badRat", new Sprite(),
+            "prefs", new[] { Host.Asset("Enemies", typeof(CharLife)).transform, Host.Asset("Car", typeof(Rigidbody)).transform });
     }
+
+    static T UI<T>() where T : Component => new GameObject(typeof(T).Name, typeof(T)).GetComponent<T>();
 
     [Fact]
     public void SideJobsSpawnAndCompletingOneRaisesTheRating()
     {
         JobsGenerator jobs = Jobs();
         Random.InitState(1);
-        bool lastPointUsed = false, carLaunched = false;
+        bool lastPointUsed = false, lastWayUsed = false;
         for (int i = 1; i <= 20; i++)
         {
             Host.Step(2, 51);
@@ -48,7 +41,7 @@ public class JobsTests : SceneTest
             {
                 Assert.Equal("Stop The Car!", message);
                 Near(new Vector3(0, 0, car.transform.position.z == 0 ? 10 : -10), car.velocity);
-                carLaunched = true;
+                lastWayUsed |= car.transform.position.z == 10;
                 Object.Destroy(car.gameObject);
             }
             else
@@ -61,7 +54,7 @@ public class JobsTests : SceneTest
             jobs.Complete();
             Assert.Equal(i.ToString(), jobs.ratingText.text);
         }
-        Assert.True(lastPointUsed && carLaunched);
+        Assert.True(lastPointUsed && lastWayUsed);
         Assert.Equal(20, PlayerPrefs.GetInt("SuperManRating"));
     }
 
@@ -86,7 +79,7 @@ public class JobsTests : SceneTest
     }
 
     [Fact]
-    public void PromoLookHalvesANegativeRatingClosesTheMessageAndRunsTime()
+    public void PromoLookHalvesOnlyANegativeRatingClosesTheMessageAndRunsTime()
     {
         PlayerPrefs.SetInt("SuperManRating", -5);
         new GameObject("Ads", typeof(AdsManager));
@@ -97,16 +90,12 @@ public class JobsTests : SceneTest
         Assert.Equal(-2, PlayerPrefs.GetInt("SuperManRating"));
         Assert.False(jobs.messageRatingProblem.gameObject.activeSelf);
         Assert.Equal(1, Time.timeScale);
-    }
 
-    [Fact]
-    public void PromoLookLeavesAPositiveRatingAlone()
-    {
-        PlayerPrefs.SetInt("SuperManRating", 5);
-        new GameObject("Ads", typeof(AdsManager));
-        JobsGenerator jobs = Jobs();
+        jobs.Complete();
+        jobs.Complete();
+        jobs.Complete();
         jobs.PromoLook();
-        Assert.Equal("5", jobs.ratingText.text);
+        Assert.Equal("1", jobs.ratingText.text);
     }
 
     [Fact]

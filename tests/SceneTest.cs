@@ -3,10 +3,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts from an empty scene with no saved PlayerPrefs; the helpers build what a scene
-/// file would hold.
-/// </summary>
+// Each test starts from an empty scene with no saved PlayerPrefs; the helpers build what a scene
+// file would hold.
 public abstract class SceneTest
 {
     protected SceneTest()
@@ -14,22 +12,7 @@ public abstract class SceneTest
         Host.Reset();
     }
 
-    /// <summary>
-    /// Adds T with its serialized fields (name, value pairs) set before it wakes.
-    /// </summary>
-    protected static T Add<T>(GameObject gameObject, params object[] fields) where T : Component
-    {
-        gameObject.SetActive(false);
-        T component = gameObject.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-            Host.Set(component, (string)fields[i], fields[i + 1]);
-        gameObject.SetActive(true);
-        return component;
-    }
-
-    /// <summary>
-    /// A character facing +z with CharLife, an Animator and its bones; the Spine has a collider.
-    /// </summary>
+    // A character facing +z with CharLife, an Animator and its bones; the Spine has a collider.
     protected static GameObject Character(string name, Vector3 position)
     {
         GameObject character = new GameObject(name, typeof(Animator), typeof(CharLife));

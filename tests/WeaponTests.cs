@@ -21,7 +21,7 @@ public class WeaponTests : SceneTest
     {
         GameObject player = new GameObject("Player", typeof(Inventory));
         player.tag = "Player";
-        Armory armory = Add<Armory>(new GameObject("Armory"), "_weaponID", Weapon.WeaponID.shotgun);
+        Armory armory = Host.Add<Armory>(new GameObject("Armory"), "_weaponID", Weapon.WeaponID.shotgun);
         Host.Menu(armory, "AddWeapon");
         Assert.True(player.GetComponent<Inventory>().HasWeapon(Weapon.WeaponID.shotgun));
         Assert.Equal(10000, player.GetComponent<Inventory>().GetBullets(Weapon.WeaponID.shotgun));
@@ -32,15 +32,14 @@ public class WeaponTests : SceneTest
     static MagicAttack Caster()
     {
         GameObject caster = Character("Caster", Vector3.zero);
-        GameObject ball = Host.Asset("Ball", typeof(MagicBall), typeof(SphereCollider));
+        GameObject ball = Host.Asset("Ball", typeof(SphereCollider));
         GameObject explosion = new GameObject("Explosion");
         explosion.transform.SetParent(ball.transform);
         explosion.SetActive(false);
-        Host.Set(ball.GetComponent<MagicBall>(), "goExplosion", explosion);
-        Host.Set(ball.GetComponent<MagicBall>(), "gosSheres", new GameObject[0]);
+        Host.Add<MagicBall>(ball, "goExplosion", explosion, "gosSheres", new GameObject[0]);
         caster.GetComponent<Animator>().Play("Cast", 2);
         MagicAttack.DataAniamtion both = new MagicAttack.DataAniamtion { nameAnimation = "Cast", typeAnimation = MagicAttack.TypeAnimation.BOTH_HANDS };
-        return Add<MagicAttack>(caster, "_dataAniamtions", new[] { both }, "prefabBall", ball,
+        return Host.Add<MagicAttack>(caster, "_dataAniamtions", new[] { both }, "prefabBall", ball,
             "leftHand", HumanBodyBones.LeftHand, "rightHand", HumanBodyBones.RightHand);
     }
 
