@@ -45,8 +45,6 @@ public struct Vector3
 
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-    public static Vector3 operator *(float d, Vector3 a) => a * d;
-
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
