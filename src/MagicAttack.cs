@@ -179,14 +179,14 @@ public class MagicAttack : RangedWeapon
 
 	/// <summary>
 	/// Removes the sideways part of the direction in the caster's local space, so the throw keeps
-	/// only the caster's forward and vertical parts.
+	/// only the caster's forward and vertical parts, at full speed.
 	/// </summary>
 	private Vector3 SetVectorX(Transform human, Vector3 directionToTarget)
 	{
 		Vector3 pos = transform.root.InverseTransformVector(directionToTarget);
 		pos.x = 0;
 		pos = transform.root.TransformVector(pos);
-		return pos;
+		return pos.normalized;
 	}
 	
 	public enum TypeAnimation

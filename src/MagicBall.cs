@@ -63,7 +63,8 @@ public class MagicBall : MonoBehaviour
 			}
 
 			Explosion();
-			// Kept 5 s so the explosion object can play after the collider is disabled.
+			isThrow = false;
+			// Stops, and is kept 5 s so the explosion object can play after the collider is disabled.
 			Destroy(gameObject, 5);
 		}
 

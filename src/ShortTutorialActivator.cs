@@ -17,8 +17,12 @@ public class ShortTutorialActivator : MonoBehaviour
     protected virtual void Awake()
     {
         FEC = FindObjectOfType<FirstExpirienceController>();
-        // Subscribes but never unsubscribes.
         AchievementsManager.OnLevelUp += SetReady;
+    }
+
+    private void OnDestroy()
+    {
+        AchievementsManager.OnLevelUp -= SetReady;
     }
 
     protected virtual void Update()

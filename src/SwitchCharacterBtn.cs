@@ -22,6 +22,11 @@ public class SwitchCharacterBtn : MonoBehaviour
     OnCharacterChange();
   }
 
+  void OnDestroy()
+  {
+    MainCharacter.StaticParams.onCharChanged -= OnCharacterChange;
+  }
+
   bool _isEnable = true;
   bool firstStart = true;
   bool IsEnable{

@@ -18,7 +18,7 @@ public abstract class SceneTest
         GameObject character = new GameObject(name, typeof(Animator), typeof(CharLife));
         character.transform.position = position;
         string[] bones = { "Hips", "Spine", "LeftHand", "RightHand" };
-        Vector3[] places = { new Vector3(0, 1, 0), new Vector3(0, 1.3f, 0), new Vector3(-0.3f, 1.2f, 0.4f), new Vector3(0.3f, 1.2f, 0.4f) };
+        Vector3[] places = { new Vector3(0, 1, 0), new Vector3(0, 1.3f, 0), new Vector3(-0.3f, 1.1f, 0.4f), new Vector3(0.3f, 1.3f, 0.4f) };
         for (int i = 0; i < bones.Length; i++)
         {
             GameObject bone = new GameObject(bones[i]);

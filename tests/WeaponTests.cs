@@ -54,6 +54,7 @@ public class WeaponTests : SceneTest
         attack.OnThrowMagicBall(target);
         Host.Step(100);
         Assert.Equal(90, target.CurrentHealth);
+        Assert.True(ball.transform.position.y > 1.2f);
         Assert.True(ball.transform.GetChild(0).gameObject.activeSelf);
         Host.Step(250);
         Assert.True(ball == null);
