@@ -26,7 +26,6 @@ public class FightShortTutorialActivator : ShortTutorialActivator
 
     GameObject FindPlayer()
     {
-        GameObject thePlayer = GameObject.FindGameObjectWithTag("Player");
-        return thePlayer;
+        return GameObject.FindGameObjectWithTag("Player");
     }
 }

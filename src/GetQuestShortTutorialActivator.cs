@@ -13,14 +13,10 @@ public class GetQuestShortTutorialActivator : ShortTutorialActivator
 
     protected override bool Condition()
     {
-        bool cond = false;
-
         var questButton = GTAUIManager.Instance.UIElementToButton(UIElement.questButton);
 
         // Needs the quest button visible and the current quest ID at least fromQuest; questButton
         // is not null-checked.
-        cond = questButton.gameObject.activeInHierarchy && GTAQuestSystem.inst.CurrentQuestID >= fromQuest;
-
-        return cond;
+        return questButton.gameObject.activeInHierarchy && GTAQuestSystem.inst.CurrentQuestID >= fromQuest;
     }
 }

@@ -125,7 +125,7 @@ public class JobsGenerator : MonoBehaviour
     {
       this.messageDestrEnems.GetComponent<Text>().text = "Destroy Enemie";
       // prefs needs at least two entries: index 0 destroys enemies, index 1 is the car.
-      this.curJob = (Transform)Instantiate(prefs[indjob], points[Random.Range(0,points.Length)], new Quaternion(0,0,0,0) );
+      this.curJob = Instantiate(prefs[indjob], points[Random.Range(0,points.Length)], new Quaternion(0,0,0,0) );
     }
     if( indjob == 1 )
     {
@@ -136,7 +136,7 @@ public class JobsGenerator : MonoBehaviour
 
       CarWayPoint tempWay = ways[Random.Range(0,ways.Length)];
 
-      this.curJob = (Transform)Instantiate(prefs[indjob], tempWay.transform.position, new Quaternion(0,0,0,0) );
+      this.curJob = Instantiate(prefs[indjob], tempWay.transform.position, new Quaternion(0,0,0,0) );
 
       curJob.LookAt( tempWay.list_otm[0].transform.position );
 

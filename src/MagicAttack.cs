@@ -166,8 +166,7 @@ public class MagicAttack : RangedWeapon
 	private Vector3 GetTargetPosition(Transform target)
 	{
 		// Aims at the target's spine bone; the target's root needs a humanoid Animator.
-		Vector3 pos = target.root.GetComponent<Animator>().GetBoneTransform(HumanBodyBones.Spine).position;
-		return new Vector3(pos.x, pos.y,pos.z);
+		return target.root.GetComponent<Animator>().GetBoneTransform(HumanBodyBones.Spine).position;
 	}
 	
 	private MagicBall CreateMagicBall(Vector3 pointCreate)

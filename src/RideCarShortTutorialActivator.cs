@@ -11,7 +11,6 @@ public class RideCarShortTutorialActivator : ShortTutorialActivator
     protected override bool Condition()
     {
         // Fires as soon as the car UI panel is shown.
-        bool cond = GTAUIManager.Instance.UIType == UIPanelState.inCar;
-        return cond;
+        return GTAUIManager.Instance.UIType == UIPanelState.inCar;
     }
 }

@@ -39,9 +39,8 @@ public class ShortTutorialActivator : MonoBehaviour
 
     protected virtual bool Condition()
     {
-        bool cond = GTAUIManager.Instance.UIType == UIPanelState.Idle ||
+        return GTAUIManager.Instance.UIType == UIPanelState.Idle ||
             GTAUIManager.Instance.UIType == UIPanelState.fight || GTAUIManager.Instance.UIType == UIPanelState.inCar;
-        return cond;
     }
 
 

@@ -132,7 +132,7 @@ public class SwitchCharacterBtn : MonoBehaviour
       
     } else {
       Object.Instantiate( this._baseCharacter, pos, Quaternion.Euler( 0, angle, 0 ));
-      PlayerPrefs.SetInt( upgrateString, (1) );
+      PlayerPrefs.SetInt( upgrateString, 1 );
       PlayerPrefs.Save();
       SetRobot();
     }
