@@ -12,7 +12,7 @@ using UnityStandardAssets.Characters.ThirdPerson;
         
         [SerializeField] bool _isHelpingAttack;
 
-        Transform _ally;
+        Transform _player;
         
         AICharacter _ai;
 
@@ -30,7 +30,7 @@ using UnityStandardAssets.Characters.ThirdPerson;
 
         private void Start()
         {
-	        _ally = GameObject.FindGameObjectWithTag("Player").transform;
+	        _player = GameObject.FindGameObjectWithTag("Player").transform;
         }
 
         private void FixedUpdate()
@@ -46,7 +46,7 @@ using UnityStandardAssets.Characters.ThirdPerson;
 	        // is never cleared here, so once set it stays set.
 	        if (_attackTarget == null  )
 	        {
-		        _ai.Follow(_ally);
+		        _ai.Follow(_player);
 	        }
         }
 
@@ -68,13 +68,13 @@ using UnityStandardAssets.Characters.ThirdPerson;
             }
         }
 
-        void HelpToCharacter(CharLife victum, GameObject damager)
+        void HelpToCharacter(CharLife victim, GameObject damager)
         {
             if (_isHelpingAttack)
             {
 	            // Case one: the player was hit, so the companion turns on the damager, unless the
 	            // damager is the companion itself.
-	            if (victum.Equals(_ally.GetComponent<CharLife>()))
+	            if (victim.Equals(_player.GetComponent<CharLife>()))
 	            {
 		            CharLife damagerChar = damager.GetComponentInParent<CharLife>();
 		            if (damagerChar != null && !damagerChar.Equals(GetComponent<CharLife>()))
@@ -86,10 +86,10 @@ using UnityStandardAssets.Characters.ThirdPerson;
 
 	            // Case two: the player hit someone, so the companion joins in on that victim,
 	            // skipping itself.
-	            if (damager.GetComponentInParent<CharLife>() != null && damager.GetComponentInParent<CharLife>().Equals(_ally.GetComponent<CharLife>()) && victum != null && !victum.Equals(GetComponent<CharLife>()))
+	            if (damager.GetComponentInParent<CharLife>() != null && damager.GetComponentInParent<CharLife>().Equals(_player.GetComponent<CharLife>()) && victim != null && !victim.Equals(GetComponent<CharLife>()))
 	            {
-		            _ai.Attack(victum.transform);
-		            _attackTarget = victum.transform;
+		            _ai.Attack(victim.transform);
+		            _attackTarget = victim.transform;
 	            }
             }
         }

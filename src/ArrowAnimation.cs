@@ -12,7 +12,7 @@ public class ArrowAnimation : MonoBehaviour {
 	private float targetUpPosition;
 	private float targetDownPosition;
 
-  Transform m_transformTaget;
+  Transform m_transformChild;
   public Vector3 deltaRotate;
 
   Transform m_transform; 
@@ -30,7 +30,7 @@ public class ArrowAnimation : MonoBehaviour {
   {
     // Child 0 is the part that bobs and spins. Awake runs inside Instantiate, so
     // UpdateNewArrowPosition can use it right after spawning.
-    this.m_transformTaget = transform.GetChild(0);
+    this.m_transformChild = transform.GetChild(0);
     this.m_transform = transform;
     this.m_meshRenderer = GetComponentInChildren<MeshRenderer>();
 
@@ -39,7 +39,7 @@ public class ArrowAnimation : MonoBehaviour {
 
   void Start()
   {
-    Vector3 currentPosition = this.m_transformTaget.localPosition;
+    Vector3 currentPosition = this.m_transformChild.localPosition;
     
     // Bounds are the child's local y ± distanceVertical, e.g. 0 with the default 10 gives -10 to
     // 10.
@@ -65,24 +65,24 @@ public class ArrowAnimation : MonoBehaviour {
 		this.m_transform.position = targetGoal.position + Vector3.up * height;
 
 		if (verticalDirection==true) {						
-      Vector3 currentPosition2 = this.m_transformTaget.localPosition;
-			currentPosition2.y = Mathf.MoveTowards (currentPosition2.y, targetUpPosition, Time.deltaTime * speedVertical);
-      this.m_transformTaget.localPosition = currentPosition2;						
-			if (currentPosition2.y >= targetUpPosition) {
+      Vector3 currentPosition = this.m_transformChild.localPosition;
+			currentPosition.y = Mathf.MoveTowards (currentPosition.y, targetUpPosition, Time.deltaTime * speedVertical);
+      this.m_transformChild.localPosition = currentPosition;						
+			if (currentPosition.y >= targetUpPosition) {
 				verticalDirection=false;
 			}						
       
       // The spin reverses with the bob direction, so the child swings back and forth instead of
       // turning continuously.
-      this.m_transformTaget.Rotate(this.deltaRotate*Time.deltaTime);
+      this.m_transformChild.Rotate(this.deltaRotate*Time.deltaTime);
 		} else {						
-      Vector3 currentPosition2 = this.m_transformTaget.localPosition;
-      currentPosition2.y = Mathf.MoveTowards (currentPosition2.y, targetDownPosition, Time.deltaTime * speedVertical);
-      this.m_transformTaget.localPosition = currentPosition2;						
-			if (currentPosition2.y <= targetDownPosition) {
+      Vector3 currentPosition = this.m_transformChild.localPosition;
+      currentPosition.y = Mathf.MoveTowards (currentPosition.y, targetDownPosition, Time.deltaTime * speedVertical);
+      this.m_transformChild.localPosition = currentPosition;						
+			if (currentPosition.y <= targetDownPosition) {
 				verticalDirection=true;
 			}			
-      this.m_transformTaget.Rotate(- this.deltaRotate*Time.deltaTime); 
+      this.m_transformChild.Rotate(- this.deltaRotate*Time.deltaTime); 
 		}
 	}
 
@@ -92,7 +92,7 @@ public class ArrowAnimation : MonoBehaviour {
     // Overrides the inspector height of 2.4.
     this.height = height;
     this.targetGoal = target;
-    Vector3 currentPosition = this.m_transformTaget.localPosition;
+    Vector3 currentPosition = this.m_transformChild.localPosition;
 
     this.targetUpPosition = currentPosition.y + distanceVertical;
     this.targetDownPosition = currentPosition.y - distanceVertical;

@@ -171,9 +171,9 @@ public class MagicAttack : RangedWeapon
 	
 	private MagicBall CreateMagicBall(Vector3 pointCreate)
 	{
-		MagicBall _magicBall = Instantiate(prefabBall).GetComponent<MagicBall>();
-		_magicBall.transform.position = pointCreate;
-		return _magicBall;
+		MagicBall ball = Instantiate(prefabBall).GetComponent<MagicBall>();
+		ball.transform.position = pointCreate;
+		return ball;
 	}
 
 	/// <summary>

@@ -98,7 +98,7 @@ public class SwitchCharacterBtn : MonoBehaviour
     MainCharacter.StaticParams.SetCharID( id );
   }
   float health;
-  float stamin;
+  float stamina;
 
   void OnCharacterChange()
   {
@@ -111,7 +111,7 @@ public class SwitchCharacterBtn : MonoBehaviour
 
     float angle = this._player.transform.eulerAngles.y;
     health = this._player.GetComponent<CharLife>().CurrentHealth;
-    stamin = this._player.GetComponent<GTAThirdPersonCharacter>().staminaParam;
+    stamina = this._player.GetComponent<GTAThirdPersonCharacter>().staminaParam;
     Object.Destroy( this._player.gameObject );
 
     if( MainCharacter.StaticParams.GetCharID() == -1 )
@@ -145,6 +145,6 @@ public class SwitchCharacterBtn : MonoBehaviour
     if( this._player == null )
       this._player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerState>();
     this._player.GetComponent<CharLife>().currentHealth = health;
-    this._player.GetComponent<GTAThirdPersonCharacter>().staminaParam = stamin;
+    this._player.GetComponent<GTAThirdPersonCharacter>().staminaParam = stamina;
   }
 }
